@@ -41,6 +41,9 @@ namespace AddIn.Tests
                 return methodNum;
             }).OrderBy(n => n);
             Assert.Equal(new[] { 0, 1, 2, 3 }, numbers);
+            int unknownNum = 0;
+            addIn.FindMethod("ping", ref unknownNum);
+            Assert.Equal(-1, unknownNum);
         }
 
         [Fact]

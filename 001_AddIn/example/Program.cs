@@ -24,14 +24,10 @@ namespace AddIn.Example
             int paramCount = -1;
             if (args.Length > 0)
             {
-                try
+                extender.FindMethod(args[0], ref methodNum);
+                if (methodNum != -1)
                 {
-                    extender.FindMethod(args[0], ref methodNum);
                     extender.GetNParams(methodNum, ref paramCount);
-                }
-                catch (NullReferenceException)
-                {
-                    // FindMethod knows no such method.
                 }
             }
             if (paramCount != args.Length - 1)

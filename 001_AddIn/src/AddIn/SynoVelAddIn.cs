@@ -257,9 +257,8 @@ namespace AddIn
 
         public void FindMethod([MarshalAs(UnmanagedType.BStr)] string methodName, ref int methodNum)
         {
-            // Hashtable keys are case-sensitive; an unknown name yields null, and unboxing it
-            // throws.
-            methodNum = (int)nameToNumber[methodName];
+            // Hashtable keys are case-sensitive; an unknown name gives -1, "not found".
+            methodNum = nameToNumber.ContainsKey(methodName) ? (int)nameToNumber[methodName] : -1;
 
         }
 
