@@ -92,7 +92,7 @@ namespace AddIn
 
                 Type[] interfaces = typeClass.GetInterfaces();
 
-                int tempNumberMethod = 0;
+                int memberNumber = 0;
 
                 //Methods
 
@@ -113,16 +113,16 @@ namespace AddIn
                         {
                             // Hashtable.Add throws on a repeated name, so two methods with one
                             // name end registration here.
-                            nameToNumber.Add(m.Name, tempNumberMethod);
-                            numberToParams.Add(tempNumberMethod, m.GetParameters().Length);
+                            nameToNumber.Add(m.Name, memberNumber);
+                            numberToParams.Add(memberNumber, m.GetParameters().Length);
 
                             if (typeof(void) != m.ReturnType)
                             {
 
-                                numberToRetVal.Add(tempNumberMethod, true);
+                                numberToRetVal.Add(memberNumber, true);
                             }
 
-                            tempNumberMethod++;
+                            memberNumber++;
                         }
 
                         //Properties
@@ -130,8 +130,8 @@ namespace AddIn
 
                         foreach (PropertyInfo p in propertyInfo)
                         {
-                            propertyNameToNumber.Add(p.Name, tempNumberMethod);
-                            tempNumberMethod++;
+                            propertyNameToNumber.Add(p.Name, memberNumber);
+                            memberNumber++;
                         }
                     }
 
@@ -156,10 +156,10 @@ namespace AddIn
                 allPropertyInfo = typeClass.GetProperties();
 
                 //Methods
-                bool allMethodsPresent;
+                bool methodPresent;
                 foreach (DictionaryEntry nm in numberToName)
                 {
-                    allMethodsPresent = false;
+                    methodPresent = false;
 
                     for (int j = 0; j < allMethodInfo.Length; j++)
                     {
@@ -169,24 +169,24 @@ namespace AddIn
                         if (allMethodInfo[j].Name.Equals(nm.Value.ToString()))
                         {
                             numberToMethodInfoIdx.Add(nm.Key, j);
-                            allMethodsPresent = true;
+                            methodPresent = true;
                         }
 
                     }
 
                     // Guarantees every numbered method has an index into allMethodInfo.
-                    if (!allMethodsPresent)
+                    if (!methodPresent)
                     {
                         throw new COMException("Метод не реализован ");
                     }
                 }
 
                 //Properties
-                bool allPropertiesPresent;
+                bool propertyPresent;
 
                 foreach (DictionaryEntry pm in propertyNumberToName)
                 {
-                    allPropertiesPresent = false;
+                    propertyPresent = false;
 
                     for (int k = 0; k < allPropertyInfo.Length; k++)
                     {
@@ -194,12 +194,12 @@ namespace AddIn
                         if (allPropertyInfo[k].Name.Equals(pm.Value.ToString()))
                         {
                             propertyNumberToPropertyInfoIdx.Add(pm.Key, k);
-                            allPropertiesPresent = true;
+                            propertyPresent = true;
                         }
 
                     }
 
-                    if (!allPropertiesPresent)
+                    if (!propertyPresent)
                     {
                         throw new COMException("The property is not implemented");
                     }
@@ -358,19 +358,19 @@ namespace AddIn
             return ServiceInvoker(client =>
             {
                 var result = "";
-                var filesList = client.GetFilesList(new GetFilesListRequest { username = username, password = password });
+                var response = client.GetFilesList(new GetFilesListRequest { username = username, password = password });
                 // Joined with ';' and no trailing separator: ["a.xml","b.xml"] gives
                 // "a.xml;b.xml", and an empty array gives "". A null list throws and becomes an
                 // ERROR result.
-                for (var i = 0; i < filesList.filesList.Length; i++)
+                for (var i = 0; i < response.filesList.Length; i++)
                 {
-                    if (i == filesList.filesList.Length - 1)
+                    if (i == response.filesList.Length - 1)
                     {
-                        result += filesList.filesList[i];
+                        result += response.filesList[i];
                     }
                     else
                     {
-                        result += filesList.filesList[i] + ";";
+                        result += response.filesList[i] + ";";
                     }
                 }
                 return result;
