@@ -348,8 +348,7 @@ namespace AddIn
         {
             return ServiceInvoker(client =>
             {
-                var result = client.Ping(new PingRequest { username = username, password = password });
-                return result.PingResult;
+                return client.Ping(new PingRequest { username = username, password = password }).PingResult;
             });
         }
 
